@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class MapTests
+{
+	[Fact]
+	public void RandomLayoutHoldsEveryKindInItsCountAndSurvivesTheMapString()
+	{
+		MapGenerator.GenerateMap(0, true, 11, 7, 5);
+		Mahjong.map.HalfRespawn();
+		var tiles = new HashSet<Tile>();
+		foreach (Tile[][] row in Mahjong.map.map)
+			foreach (Tile[] stack in row)
+				foreach (Tile tile in stack)
+					if (tile != null)
+						tiles.Add(tile);
+		var counts = new int[42];
+		foreach (Tile tile in tiles)
+		{
+			counts[tile.identifier]++;
+			Assert.Same(tile, Mahjong.map[tile.vector]);
+		}
+		Assert.Equal(144, tiles.Count);
+		for (int kind = 0; kind < 42; kind++)
+			Assert.Equal(kind >= 12 && kind <= 15 || kind >= 34 && kind <= 37 ? 1 : 4, counts[kind]);
+
+		string saved = Save.SaveMapToStr();
+		Save.LoadMapFromStr(saved);
+		Assert.Equal(saved, Save.SaveMapToStr());
+		Assert.Throws<FormatException>(() => Save.LoadMapFromStr(saved.Substring(0, saved.Length - 10)));
+	}
+}
