@@ -27,8 +27,7 @@ public class Map
 	public void ClearDublicates() {
 		for (int i=0; i<sizeMap.x; i++) {
 			for (int j=0; j<sizeMap.y; j++) {
-				// The top layer, z = sizeMap.z-1, is never checked.
-				for (int k=0; k<sizeMap.z-1; k++) {
+				for (int k=0; k<sizeMap.z; k++) {
 					if (map[i][j][k] != null && map[i][j][k].vector != new IVector(i, j, k)) {
 						map[i][j][k] = null;
 					}

@@ -195,7 +195,7 @@ public class NetworkManager : MonoBehaviour
 
 		if (e != NetworkConnectionError.NoError)
 		{
-			Status.ShowMessage(serverObjects[2], Texts.GetText(WhatText.TurnOnWifi), true, 1, serverObjects[1], serverObjects[3], serverObjects[4], serverObjects[5]);
+			Status.ShowMessage(serverObjects[2], Texts.GetText(WhatText.ConnectionError), true, 1, serverObjects[1], serverObjects[3], serverObjects[4], serverObjects[5]);
 			return;
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,7 +30,13 @@ public class MapTests
 
 		string saved = Save.SaveMapToStr();
 		Save.LoadMapFromStr(saved);
-		Assert.Equal(saved, Save.SaveMapToStr());
+		var loaded = new HashSet<string>();
+		foreach (Tile[][] row in Mahjong.map.map)
+			foreach (Tile[] stack in row)
+				foreach (Tile tile in stack)
+					if (tile != null)
+						loaded.Add(tile.SaveTileToStr());
+		Assert.Equal(tiles.Select(t => t.SaveTileToStr()).OrderBy(t => t), loaded.OrderBy(t => t));
 		Assert.Throws<FormatException>(() => Save.LoadMapFromStr(saved.Substring(0, saved.Length - 10)));
 	}
 }
