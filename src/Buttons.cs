@@ -158,8 +158,8 @@ public class Buttons : MonoBehaviour
 				names.Add(text.textMessage);
 				Save.SaveAll(names);
 			}
-			messages[0].GetComponent<Rename>().ReName(Texts.GetText(result == 0 ? WhatText.Saved : WhatText.HasNoPlace));
 			messages[0].SetActive(true);
+			messages[0].GetComponent<Rename>().ReName(Texts.GetText(result == 0 ? WhatText.Saved : WhatText.HasNoPlace));
 		}
 		transform.parent.GetComponent<Message>().ApplyMessage();
 	}

@@ -10,6 +10,7 @@ public class MapTests
 	[Fact]
 	public void RandomLayoutHoldsEveryKindInItsCountAndSurvivesTheMapString()
 	{
+		Play.Start();
 		MapGenerator.GenerateMap(0, true, 11, 7, 5);
 		Mahjong.map.HalfRespawn();
 		var tiles = new HashSet<Tile>();
