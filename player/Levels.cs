@@ -201,7 +201,7 @@ public static class Levels
 		helpPicture = Hidden(Obj("picture", null, 0, 0));
 		helpPicture.AddComponent<HelpSpriteManager>();
 		for (int i = 0; i < 9; i++)
-			Picture(Obj("tile " + i, helpPicture, -5.6f + 1.4f * i, 0), "list_0");
+			Obj("tile " + i, helpPicture, -5.6f + 1.4f * i, 0).AddComponent<SpriteRenderer>();
 		Engine.MakePrefab(helpPicture);
 
 		NetworkPrefab();

@@ -49,7 +49,8 @@ public class TilePlay : MonoBehaviour
         if (t < 0.0f)
         {
             gameObject.SetActive(false);
-            if (TilePlay.EndGame())
+            // Only the last of the final pair ends the game, so it is counted once.
+            if (MapGenerator.GetLastTiles(false).Count == 0)
             {
                 WinLoseManager.status = 0;
 
