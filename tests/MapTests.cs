@@ -40,4 +40,18 @@ public class MapTests
 		Assert.Equal(tiles.Select(t => t.SaveTileToStr()).OrderBy(t => t), loaded.OrderBy(t => t));
 		Assert.Throws<FormatException>(() => Save.LoadMapFromStr(saved.Substring(0, saved.Length - 10)));
 	}
+
+	[Fact]
+	public void ClearDublicatesDropsCellsThatAreNotTheTilesOwnOnEveryLayer()
+	{
+		MapGenerator.GenerateMap(0, false, 2, 1, 2);
+		Tile low = new Tile(0, 0, 0, 1), high = new Tile(1, 0, 1, 2);
+		Mahjong.map.map[0][0][0] = Mahjong.map.map[1][0][0] = low;
+		Mahjong.map.map[1][0][1] = Mahjong.map.map[0][0][1] = high;
+		Mahjong.map.ClearDublicates();
+		Assert.Same(low, Mahjong.map.map[0][0][0]);
+		Assert.Same(high, Mahjong.map.map[1][0][1]);
+		Assert.Null(Mahjong.map.map[1][0][0]);
+		Assert.Null(Mahjong.map.map[0][0][1]);
+	}
 }

@@ -143,13 +143,6 @@ namespace UnityEngine
 				Engine.Deactivate(this);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour)
-					Engine.Call((MonoBehaviour)c, methodName);
-		}
-
 		internal GameObject CopyTree(Transform parent, Dictionary<Object, Object> map)
 		{
 			var copy = new GameObject(name) { tag = tag };
