@@ -51,7 +51,6 @@ namespace UnityEngine
 		static readonly ConcurrentQueue<KeyValuePair<Peer, string>> received = new ConcurrentQueue<KeyValuePair<Peer, string>>();
 		static int lastId;
 
-		public static bool isServer { get { return listener != null; } }
 		public static bool isClient { get { return listener == null && peers.Count > 0; } }
 		public static NetworkPlayer player { get { return new NetworkPlayer { ipAddress = IPAddress.Loopback.ToString() }; } }
 		public static NetworkPlayer[] connections
