@@ -114,7 +114,7 @@ public class HelpBuilding : MonoBehaviour
 				break;
 			}
 		}
-		sort += "\n" + countLines.ToString();
+		Debug.Log(countLines);
 		mesh.text = sort;
 		// Scroll limit: the first 10 lines fit the view, each extra line adds H_LINE. With 20
 		// lines, yTop = 6 + 12 + 0.75 = 18.75.

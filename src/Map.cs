@@ -74,12 +74,19 @@ public class Map
 				}
 			}
 			Mahjong.map[tmp.vector] = null;
+			IVector from = new IVector(tmp.vector.x, tmp.vector.y, tmp.vector.z);
 			if (tmp.vector.y > sizeMap.y / 2) {
 				tmp.vector.y--;
 			} else {
 				tmp.vector.y++;
 			}
 			tmp.vector.z = 0;
+			// A tile already out of play in that cell takes the freed one, so it stays on the map.
+			Tile other = Mahjong.map[tmp.vector];
+			if (other != null) {
+				other.vector = from;
+				Mahjong.map[from] = other;
+			}
 			Mahjong.map[tmp.vector] = tmp;
 			tmp.Reposition();
 			if (TilePlay.NoMoves()) {
@@ -106,9 +113,9 @@ public class Map
 		for (int i=0; i<count; i++) {
 			// Draws by rejection until an unused index turns up, which builds a permutation of
 			// 0..count-1.
-			int r = Mathf.FloorToInt(UnityEngine.Random.value * count);
+			int r = Mathf.FloorToInt(UnityEngine.Random.value * count) % count;
 			while (check[r]) {
-				r = Mathf.FloorToInt(UnityEngine.Random.value * count);
+				r = Mathf.FloorToInt(UnityEngine.Random.value * count) % count;
 			}
 			shuffle[i] = r;
 			check[r] = true;
@@ -116,7 +123,7 @@ public class Map
 		for (int i=0; i<count; i++) {
 			// A tile is never swapped with one in the same stack, so two matching tiles cannot end
 			// up burying each other.
-			if (!InOnePiramide(last[i], last[shuffle[i]])) {
+			if (!InOnePiramide(last[i], last[shuffle[i]]) && !InOnePiramide(last[shuffle[i]], last[i])) {
 				Swap(last[i].vector, last[shuffle[i]].vector);
 			}
 		}

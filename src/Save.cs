@@ -26,7 +26,7 @@ public static class Save
                 return 1;
             }
         }
-        if(LoadAll().Count == maxCountSaves)
+        else if(LoadAll().Count == maxCountSaves)
         {
             return 2;
         }
@@ -44,7 +44,10 @@ public static class Save
                     if (Mahjong.map.map[x][y][z] != null)
                     {
                         if (!Mahjong.map.map[x][y][z].SaveTile(writer))
+                        {
+                            writer.Close();
                             return 3;
+                        }
                     }
                 }
             }
@@ -99,6 +102,7 @@ public static class Save
         catch(Exception exc)
         {
             Debug.Log(exc + "\n\n" + GetPath(name) + "\n\n" + count + "\n");
+            reader.Close();
             return 1;
         }
     }

@@ -68,8 +68,8 @@ public class Tile
             if (offsetX == true)
             {
                 vector.x--;
-                Reposition();
             }
+            Reposition();
         }
         if (xOff == 1)
         {
@@ -78,8 +78,8 @@ public class Tile
             if (offsetX == false)
             {
                 vector.x++;
-                Reposition();
             }
+            Reposition();
         }
         if (yOff == -1)
         {
@@ -88,8 +88,8 @@ public class Tile
             if (offsetY == true)
             {
                 vector.y--;
-                Reposition();
             }
+            Reposition();
         }
         if (yOff == 1)
         {
@@ -98,8 +98,8 @@ public class Tile
             if (offsetY == false)
             {
                 vector.y++;
-                Reposition();
             }
+            Reposition();
         }
     }
     public void Reposition()

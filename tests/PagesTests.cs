@@ -32,7 +32,7 @@ public class PagesTests
 
 		Transform page = Engine.Active().First(go => go.name == "page").transform;
 		string text = page.FindChild("text").GetComponent<TextMesh>().text;
-		int lines = int.Parse(text.Substring(text.LastIndexOf('\n') + 1));
+		int lines = text.Count(c => c == '\n');
 		Assert.DoesNotContain("shadow top", screen);
 		Assert.Contains("tile 0 [list_25]", Player.Do("drag 400 100 400 650"));
 		screen = Player.Do("drag 400 100 400 4000");

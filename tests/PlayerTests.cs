@@ -99,6 +99,23 @@ public class PlayerTests
 		Play.Remove(pair);
 		Assert.NotNull(Play.Pair());
 		Assert.Contains(before, p => p.Key.objectTile != p.Value);
+
+		// One free tile left: it goes to the ground beside its row, where a removed tile stays.
+		Play.Tap("restart");
+		Play.Tap("yes");
+		Player.Do("wait 0.1");
+		var all = MapGenerator.GetLastTiles();
+		Tile top = all.First(t => t.vector.z == 1 && Mahjong.map[new IVector(t.vector.x, t.vector.y, 0)] != null
+			&& Mahjong.map[new IVector(t.vector.x, t.vector.y > Map.sizeMap.y / 2 ? t.vector.y - 1 : t.vector.y + 1, 0)] != null);
+		Tile bottom = Mahjong.map[new IVector(top.vector.x, top.vector.y, 0)];
+		pair = all.Where(t => t.vector.z == 0 && Math.Abs(t.vector.y - top.vector.y) > 1).Take(2).ToArray();
+		foreach (Tile tile in all.Except(pair).Except(new[] { top, bottom }))
+			tile.objectTile.SetActive(false);
+		foreach (Tile tile in new[] { top, bottom, pair[0], pair[1] })
+			tile.objectTile.GetComponent<SpriteRenderer>().sprite = Mahjong.icons[pair.Contains(tile) ? 1 : 0];
+		Play.Remove(pair);
+		Assert.Equal(144, Mahjong.map.map.SelectMany(row => row).SelectMany(stack => stack).Where(t => t != null).Distinct().Count());
+		Assert.Equal(new[] { bottom, top }.OrderBy(t => t.vector.y), Play.Pair().OrderBy(t => t.vector.y));
 	}
 
 	[Fact]

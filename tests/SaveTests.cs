@@ -70,6 +70,10 @@ public class SaveTests
 		Assert.Contains("\"No space\"", SaveAs("game21"));
 		Assert.False(File.Exists(Save.GetPath("game21")));
 		Player.Do("tap 400 300");
+		Assert.Contains("\"Save again?\"", SaveAs("game5"));
+		Assert.Contains("\"Saved\"", Play.Tap("yes"));
+		Assert.True(File.Exists(Save.GetPath("game5")));
+		Player.Do("tap 400 300");
 
 		Play.Tap("back");
 		Play.Tap("yes");
