@@ -32,7 +32,7 @@ public class LoadList : MonoBehaviour {
 		names = Save.LoadAll();
 		for (int i=0; i<names.Count; i++) {
 			GameObject record = Instantiate(Resources.Load<GameObject>("madjong/Prefabs/record")) as GameObject;
-			record.transform.parent = listObject.transform.FindChild("list").transform;
+			record.transform.parent = listObject.transform.FindChild("list");
 			record.transform.localPosition = new Vector3(0, -4.7f * i, 0);
 			record.transform.FindChild("name").GetComponent<TextMesh>().text = names[i];
 			objects.Add(record);
@@ -55,7 +55,6 @@ public class LoadList : MonoBehaviour {
 				// With two or fewer rows everything fits, so the list stays pinned at 0 instead of
 				// using a negative bottom limit.
 				if (objects.Count > 2) {
-					float yBottom = this.yBottom;
 					if (newPos > yBottom) {
 						newPos = yBottom;
 					}

@@ -54,9 +54,6 @@ public class Mahjong : MonoBehaviour {
 	
 	void Start () {
 		TilePlay.restartMessage = restartMessage;
-		Vector3 city = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
-		city = new Vector3(Mathf.Abs(city.x), Mathf.Abs(city.y), Mathf.Abs(city.z));
-		
 		xSize = 11;
 		ySize = 7;
 		

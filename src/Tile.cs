@@ -104,9 +104,9 @@ public class Tile
     }
     public void Reposition()
     {
-        float localZ = -((float)vector.z) / 10.0f + (float)vector.y / 100.0f - (float)vector.x / 1000.0f;
-        float localX = (-(Map.sizeMap.x - 1)/2.0f + (float)vector.x + (offsetX == true ? 0.5f : 0.0f)) * X_CONST + (float)vector.z * X_CONST_Z;
-        float localY = (-(Map.sizeMap.y - 1)/2.0f + (float)vector.y + (offsetY == true ? 0.5f : 0.0f)) * Y_CONST + (float)vector.z * Y_CONST_Z;
+        float localZ = -vector.z / 10.0f + vector.y / 100.0f - vector.x / 1000.0f;
+        float localX = (-(Map.sizeMap.x - 1)/2.0f + vector.x + (offsetX == true ? 0.5f : 0.0f)) * X_CONST + vector.z * X_CONST_Z;
+        float localY = (-(Map.sizeMap.y - 1)/2.0f + vector.y + (offsetY == true ? 0.5f : 0.0f)) * Y_CONST + vector.z * Y_CONST_Z;
         if(Application.loadedLevelName == "Game")
         {
             objectTile.transform.localPosition = new Vector3(localX, localY, localZ);
@@ -155,7 +155,6 @@ public class Tile
     }
     public string SaveTileToStr()
     {
-        string str = string.Format("{0} {1} {2} {3} {4} {5}", vector.x, vector.y, vector.z, offsetX, offsetY, identifier);
-        return str;
+        return string.Format("{0} {1} {2} {3} {4} {5}", vector.x, vector.y, vector.z, offsetX, offsetY, identifier);
     }
 }
