@@ -146,8 +146,8 @@ public class Mahjong : MonoBehaviour {
 		}
 		// Pan limits grow with board size and scale. An 11-wide board at scale 0.8 gives
 		// 11/4*1.253*0.8 ≈ 2.76.
-		xRange = Map.sizeMap.x / 4f * 1.253f * transform.localScale.x;
-		yRange = Map.sizeMap.y / 4f * 1.57f * transform.localScale.y;
+		xRange = Map.sizeMap.x / 4f * Tile.X_CONST * transform.localScale.x;
+		yRange = Map.sizeMap.y / 4f * Tile.Y_CONST * transform.localScale.y;
 		if (transform.localPosition.x > xRange) {
 			transform.localPosition = new Vector3(xRange, transform.localPosition.y, transform.localPosition.z);
 		}

@@ -22,7 +22,7 @@ public class Score : MonoBehaviour
 	/// <summary>
 	/// Seconds since the bonus was last set; bonus is cleared once BONUS_TIME passes.
 	/// </summary>
-	public static float timing = 6;
+	public static float timing = BONUS_TIME;
 	
 	public static void IncScore(int value, Vector3 where, bool isBonus = false)
 	{

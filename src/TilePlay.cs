@@ -167,9 +167,9 @@ public class TilePlay : MonoBehaviour
                                     Sounds.Stop(Musics.Accept);
                                     Score.IncScore(100, transform.position, false);
                                     Score.IncScore(100, first.objectTile.transform.position, false);
-                                    if(Score.timing < 6.0f)
+                                    if(Score.timing < Score.BONUS_TIME)
                                     {
-                                        switch (Mathf.FloorToInt(6.0f - Score.timing))
+                                        switch (Mathf.FloorToInt(Score.BONUS_TIME - Score.timing))
                                         {
                                             case 0: Score.bonus = 20; break;
                                             case 1: Score.bonus = 40; break;
@@ -210,7 +210,7 @@ public class TilePlay : MonoBehaviour
                                     first.objectTile.GetComponent<TilePlay>().NotAvailibleShow();
                                     NotAvailibleShow();
                                     first = null;
-                                    Score.timing = 6.0f;
+                                    Score.timing = Score.BONUS_TIME;
                                 }
                             }
                             else
@@ -232,7 +232,7 @@ public class TilePlay : MonoBehaviour
                         {
                             Sounds.Play(Musics.Fail);
                             NotAvailibleShow();
-                            Score.timing = 6.0f;
+                            Score.timing = Score.BONUS_TIME;
                         }
                     }
                 }
