@@ -54,9 +54,9 @@ public class Binary_Writer : MonoBehaviour
 
 		// Writes a length-prefixed string, so it must be read back with BinaryReader.ReadString.
 		// OpenWrite does not truncate, but any bytes left past the prefixed length are never read.
-		BinaryWriter Write = new BinaryWriter(File.OpenWrite(fileName));
-		Write.Write(str);
-		Write.Close();
+		BinaryWriter writer = new BinaryWriter(File.OpenWrite(fileName));
+		writer.Write(str);
+		writer.Close();
 
 		// The file extension comes from the Language enum name.
 		fileName = Application.persistentDataPath + "/help." + Language.English;
@@ -91,8 +91,8 @@ public class Binary_Writer : MonoBehaviour
 		str += "\nflower dibs and\nseasons are\nconsidered to be alike.";
 
 
-		Write = new BinaryWriter(File.OpenWrite(fileName));
-		Write.Write(str);
-		Write.Close();
+		writer = new BinaryWriter(File.OpenWrite(fileName));
+		writer.Write(str);
+		writer.Close();
    }
 }

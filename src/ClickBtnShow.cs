@@ -13,7 +13,7 @@ public class ClickBtnShow : MonoBehaviour
 
     private float deltaT;
     private float deltaLen;
-    private float lengthTemp = 0;
+    private float lengthLeft = 0;
 
     /// <summary>
     /// The sprite starts fully transparent.
@@ -36,7 +36,7 @@ public class ClickBtnShow : MonoBehaviour
         // time is static and shared by all instances, so starting any fade changes the pace of
         // others still running.
         time = t;
-        lengthTemp = 1;
+        lengthLeft = 1;
 
         InvokeUp();
 
@@ -48,11 +48,11 @@ public class ClickBtnShow : MonoBehaviour
         deltaT = Time.deltaTime;
         // Each step removes deltaTime / time of the fade. With t = 0.2 and 0.02 s frames, that is
         // about 10 steps.
-        var tempTick = deltaT / time;
-        lengthTemp -= tempTick;
-        if (lengthTemp > 0)
+        var tick = deltaT / time;
+        lengthLeft -= tick;
+        if (lengthLeft > 0)
         {
-            sRend.color = new Color(sRend.color.r, sRend.color.g, sRend.color.b, 1 - lengthTemp);
+            sRend.color = new Color(sRend.color.r, sRend.color.g, sRend.color.b, 1 - lengthLeft);
             Invoke("InvokeUp", deltaT);
         }
         else
@@ -70,7 +70,7 @@ public class ClickBtnShow : MonoBehaviour
 
         nowAnim = true;
         time = t;
-        lengthTemp = 1;
+        lengthLeft = 1;
 
         InvokeDown();
         
@@ -80,11 +80,11 @@ public class ClickBtnShow : MonoBehaviour
     private void InvokeDown()
     {
         deltaT = Time.deltaTime;
-        var tempTick = deltaT / time;
-        lengthTemp -= tempTick;
-        if (lengthTemp > 0)
+        var tick = deltaT / time;
+        lengthLeft -= tick;
+        if (lengthLeft > 0)
         {
-            sRend.color = new Color(sRend.color.r, sRend.color.g, sRend.color.b, lengthTemp);
+            sRend.color = new Color(sRend.color.r, sRend.color.g, sRend.color.b, lengthLeft);
             Invoke("InvokeDown", deltaT);
         }
         else

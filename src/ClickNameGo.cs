@@ -13,7 +13,7 @@ public class ClickNameGo : MonoBehaviour
     private float deltaT;
     private float oldY;
     private float deltaLen;
-    private float lengthTemp = 0;
+    private float lengthLeft = 0;
     
     public bool Up(float t, float l)
     {
@@ -22,7 +22,7 @@ public class ClickNameGo : MonoBehaviour
 
         nowAnim = true;
         time = t;
-        lengthTemp = length = l;
+        lengthLeft = length = l;
         // This is speed in units per second. For l = 1 and t = 0.2 it is 5, which is 0.1 per step
         // at 0.02 s frames.
         deltaLen = l / t;
@@ -35,11 +35,11 @@ public class ClickNameGo : MonoBehaviour
     private void InvokeUp()
     {
         deltaT = Time.deltaTime;
-        var tempTick = deltaT * deltaLen;
-        lengthTemp -= tempTick;
-        if (lengthTemp > 0)
+        var tick = deltaT * deltaLen;
+        lengthLeft -= tick;
+        if (lengthLeft > 0)
         {
-            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + tempTick, transform.localPosition.z);
+            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + tick, transform.localPosition.z);
             Invoke("InvokeUp", deltaT);
         }
         else
@@ -58,7 +58,7 @@ public class ClickNameGo : MonoBehaviour
 
         nowAnim = true;
         time = t;
-        lengthTemp = length = l;
+        lengthLeft = length = l;
         deltaLen = l / t;
         oldY = transform.localPosition.y;
         InvokeDown();
@@ -69,11 +69,11 @@ public class ClickNameGo : MonoBehaviour
     private void InvokeDown()
     {
         deltaT = Time.deltaTime;
-        var tempTick = deltaT * deltaLen;
-        lengthTemp -= tempTick;
-        if (lengthTemp > 0)
+        var tick = deltaT * deltaLen;
+        lengthLeft -= tick;
+        if (lengthLeft > 0)
         {
-            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - tempTick, transform.localPosition.z);
+            transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - tick, transform.localPosition.z);
             Invoke("InvokeDown", deltaT);
         }
         else

@@ -7,7 +7,7 @@ using UnityEngine;
 public class DriftManager : MonoBehaviour {
 	public const float RANGE_NO_DRAG = 0.3f;
 	public Mahjong mahjong;
-	private Vector2 start_v;
+	private Vector2 grab_offset;
 	public static bool dragging;
 	private bool begin = true;
 	public float speed = 0.2f;
@@ -19,20 +19,20 @@ public class DriftManager : MonoBehaviour {
 			if (begin) {
 				// Grab offset between finger and board, so the board keeps its relative position
 				// under the finger instead of jumping to it.
-				start_v = Camera.main.ScreenToWorldPoint (Input.touches [0].position) - mahjong.transform.localPosition;
+				grab_offset = Camera.main.ScreenToWorldPoint (Input.touches [0].position) - mahjong.transform.localPosition;
 				begin = false;
 				dragging = false;
 				length = 0;
 			} else {
-				Vector2 start_pos = Camera.main.ScreenToWorldPoint (Input.touches [0].position);
-				float x = start_pos.x - start_v.x;
-				float y = start_pos.y - start_v.y;
+				Vector2 finger_pos = Camera.main.ScreenToWorldPoint (Input.touches [0].position);
+				float x = finger_pos.x - grab_offset.x;
+				float y = finger_pos.y - grab_offset.y;
 				// Distance from the board's current position; length only grows, so once a touch
 				// passes the threshold it stays a drag until the finger lifts.
-				float length2 = Mathf.Sqrt((x - mahjong.transform.localPosition.x) * (x - mahjong.transform.localPosition.x) + (y - mahjong.transform.localPosition.y) * (y - mahjong.transform.localPosition.y));
-				if(length < length2)
+				float distance = Mathf.Sqrt((x - mahjong.transform.localPosition.x) * (x - mahjong.transform.localPosition.x) + (y - mahjong.transform.localPosition.y) * (y - mahjong.transform.localPosition.y));
+				if(length < distance)
 				{
-					length = length2;
+					length = distance;
 					if(length > RANGE_NO_DRAG)
 					{
 						dragging = true;

@@ -20,7 +20,7 @@ public class HelpBuilding : MonoBehaviour
 	private TextMesh mesh;
 	private ShadowManager shadowManager;
 	private int countLines;
-	private bool flag;
+	private bool dragging;
 	private float yTop;
 	private float yBot = 6.0f;
 	private float curY;
@@ -33,7 +33,7 @@ public class HelpBuilding : MonoBehaviour
 		// string; a missing file throws here.
 		BinaryReader reader = new BinaryReader(File.OpenRead(Application.persistentDataPath + "/help." + Settings.language.ToString()));
 		string s = reader.ReadString();
-		string sort = string.Empty;
+		string page = string.Empty;
 		reader.Close();
 		Debug.Log(s);
 		for(int i = 0, n = s.Length; i < n; i++)
@@ -44,34 +44,34 @@ public class HelpBuilding : MonoBehaviour
 			// picture. A '%' as the last character would index past the string.
 			case '%':
 				i++;
-				sort += "\n";
+				page += "\n";
 				countLines++;
 				GameObject go;
-				float yader;
+				float yRow;
 				switch(s[i])
 				{
 				// 'a' reserves three more lines and stacks three tile rows 1.35 lines apart;
 				// smaller z values go on the lower rows.
 				case 'a':
-					sort += "\n\n\n";
+					page += "\n\n\n";
 					countLines += 3;
 					go = Instantiate(pict) as GameObject;
 					go.GetComponent<HelpSpriteManager>().type = HelpSpriteManager.TileType.Points;
 					go.transform.parent = transform;
-					// For example with countLines 4 after the extra lines, yader is -1.15, so the
+					// For example with countLines 4 after the extra lines, yRow is -1.15, so the
 					// rows sit at -1.15, -2.5 and -3.85 lines times H_LINE and scale.
-					yader = -(countLines - 2.85f);
-					go.transform.localPosition = new Vector3(0.0f, yader * H_LINE * go.transform.localScale.y, 0.02f);
+					yRow = -(countLines - 2.85f);
+					go.transform.localPosition = new Vector3(0.0f, yRow * H_LINE * go.transform.localScale.y, 0.02f);
 					go.SetActive(true);
 					go = Instantiate(pict) as GameObject;
 					go.GetComponent<HelpSpriteManager>().type = HelpSpriteManager.TileType.Bambuks;
 					go.transform.parent = transform;
-					go.transform.localPosition = new Vector3(0.0f, (yader - 1.35f) * H_LINE * go.transform.localScale.y, 0.01f);
+					go.transform.localPosition = new Vector3(0.0f, (yRow - 1.35f) * H_LINE * go.transform.localScale.y, 0.01f);
 					go.SetActive(true);
 					go = Instantiate(pict) as GameObject;
 					go.GetComponent<HelpSpriteManager>().type = HelpSpriteManager.TileType.Symbols;
 					go.transform.parent = transform;
-					go.transform.localPosition = new Vector3(0.0f, (yader - 2.70f) * H_LINE * go.transform.localScale.y, 0.00f);
+					go.transform.localPosition = new Vector3(0.0f, (yRow - 2.70f) * H_LINE * go.transform.localScale.y, 0.00f);
 					go.SetActive(true);
 					break;
 				// Any letter other than 'b' to 'e' still creates a picture, with its type left at
@@ -94,19 +94,19 @@ public class HelpBuilding : MonoBehaviour
 						break;
 					}
 					go.transform.parent = transform;
-					yader = -(countLines);
+					yRow = -(countLines);
 					Debug.Log(countLines);
-					go.transform.localPosition = new Vector3(0.0f, yader * H_LINE * go.transform.localScale.y, 0.00f);
+					go.transform.localPosition = new Vector3(0.0f, yRow * H_LINE * go.transform.localScale.y, 0.00f);
 					go.SetActive(true);
 					break;
 				}
 				break;
 			// Tabs are shown as list dashes.
 			case '\t':
-				sort += "- ";
+				page += "- ";
 				break;
 			default:
-				sort += s[i];
+				page += s[i];
 				if(s[i] == '\n')
 				{
 					countLines++;
@@ -115,7 +115,7 @@ public class HelpBuilding : MonoBehaviour
 			}
 		}
 		Debug.Log(countLines);
-		mesh.text = sort;
+		mesh.text = page;
 		// Scroll limit: the first 10 lines fit the view, each extra line adds H_LINE. With 20
 		// lines, yTop = 6 + 12 + 0.75 = 18.75.
 		yTop = yBot + (countLines - 10) * H_LINE + 0.75f;
@@ -133,12 +133,12 @@ public class HelpBuilding : MonoBehaviour
 			// A drag only starts inside the help window's bounds, measured relative to the camera.
 			if(pos.x > lx && pos.x < rx && pos.y > ly && pos.y < ry)
 			{
-				flag = true;
+				dragging = true;
 				curY = pos.y;
 				curPos = transform.localPosition.y;
 			}
 		}
-		if(flag)
+		if(dragging)
 		{
 			// Moves the page by the pointer's offset from where the press began, then clamps it to
 			// the scroll range.
@@ -157,7 +157,7 @@ public class HelpBuilding : MonoBehaviour
 		}
 		if(Input.GetMouseButtonUp(0))
 		{
-			flag = false;
+			dragging = false;
 		}
 	}
 }

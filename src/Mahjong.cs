@@ -38,13 +38,13 @@ public class Mahjong : MonoBehaviour {
 			Score.score = 0;
 		}
 	}
-	public void Resize(float c, bool flag = false) {
-		transform.localScale = new Vector3(c, c, c);
-		if (flag) {
+	public void Resize(float scale, bool moveButtons = false) {
+		transform.localScale = new Vector3(scale, scale, scale);
+		if (moveButtons) {
 			// Scales the button's distance about its edge rather than its centre: HEIGHT_BTN/2 is
 			// added before scaling and taken away after, and help uses the opposite sign.
-			back.yTransform = (back.yTransform + HEIGHT_BTN / 2) * c - HEIGHT_BTN / 2;
-			help.yTransform = (help.yTransform - HEIGHT_BTN / 2) * c + HEIGHT_BTN / 2;
+			back.yTransform = (back.yTransform + HEIGHT_BTN / 2) * scale - HEIGHT_BTN / 2;
+			help.yTransform = (help.yTransform - HEIGHT_BTN / 2) * scale + HEIGHT_BTN / 2;
 		}
 	}
 	

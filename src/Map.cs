@@ -67,28 +67,28 @@ public class Map
 		// toward the centre, and unlinked from the others' blocker lists, so a new position opens
 		// up.
 		if (availible.Count < 2) {
-			Tile tmp = Mahjong.map[availible[0]];
+			Tile lone = Mahjong.map[availible[0]];
 			for (int i=0; i<count; i++) {
-				if (tmp != last[i]) {
-					last[i].DeleteFromCloseTiles(tmp);
+				if (lone != last[i]) {
+					last[i].DeleteFromCloseTiles(lone);
 				}
 			}
-			Mahjong.map[tmp.vector] = null;
-			IVector from = new IVector(tmp.vector.x, tmp.vector.y, tmp.vector.z);
-			if (tmp.vector.y > sizeMap.y / 2) {
-				tmp.vector.y--;
+			Mahjong.map[lone.vector] = null;
+			IVector from = new IVector(lone.vector.x, lone.vector.y, lone.vector.z);
+			if (lone.vector.y > sizeMap.y / 2) {
+				lone.vector.y--;
 			} else {
-				tmp.vector.y++;
+				lone.vector.y++;
 			}
-			tmp.vector.z = 0;
+			lone.vector.z = 0;
 			// A tile already out of play in that cell takes the freed one, so it stays on the map.
-			Tile other = Mahjong.map[tmp.vector];
+			Tile other = Mahjong.map[lone.vector];
 			if (other != null) {
 				other.vector = from;
 				Mahjong.map[from] = other;
 			}
-			Mahjong.map[tmp.vector] = tmp;
-			tmp.Reposition();
+			Mahjong.map[lone.vector] = lone;
+			lone.Reposition();
 			if (TilePlay.NoMoves()) {
 				ShakeTiles();
 			}

@@ -2,16 +2,16 @@ using UnityEngine;
 public class RateUsCaller : MonoBehaviour {
     public GameObject prefab;
     public GameObject[] hides;
-    private static Message objM;
+    private static Message message;
 	// Use this for initialization
     void Start()
     {
         if (PlayerPrefs.GetInt("countGames") >= 3)
         {
             PlayerPrefs.SetInt("countGames", -1);
-            GameObject parentM = Instantiate(prefab) as GameObject;
-            objM = parentM.GetComponent<Message>();
-            objM.hideObjects = hides;
+            GameObject dialog = Instantiate(prefab) as GameObject;
+            message = dialog.GetComponent<Message>();
+            message.hideObjects = hides;
             foreach (GameObject obj in hides)
             {
                 obj.SetActive(false);
@@ -20,6 +20,6 @@ public class RateUsCaller : MonoBehaviour {
     }
     public static void Deactivation()
     {
-        objM.CancelMessage();
+        message.CancelMessage();
     }
 }

@@ -9,7 +9,7 @@ public class ScoreGo : MonoBehaviour
 	private float time;
 	private TextMesh mesh;
 	private Vector3 where;
-	private float TIME = 1.0f;
+	private float duration = 1.0f;
 	
 	public void DoAnim(string value, Color color, Vector3 w, float t = 1.0f)
 	{
@@ -18,19 +18,19 @@ public class ScoreGo : MonoBehaviour
 		mesh.color = color;
 		mesh.text = value;
 		where = w;
-		TIME = t;
+		duration = t;
 		DoAnimation();
 	}
 	void DoAnimation()
 	{
 		time = time + Time.deltaTime;
-		if(time < TIME)
+		if(time < duration)
 		{
 			// Alpha stays at 1 for the first half of the animation, then falls linearly to 0.
-			float y = (1.0f - time / TIME)*2;
+			float y = (1.0f - time / duration)*2;
 			mesh.color = new Color(mesh.color.r, mesh.color.g, mesh.color.b, Mathf.Min(1.0f, y));
 			
-			transform.localPosition = new Vector3(where.x, where.y + time / TIME, where.z - 0.1f);
+			transform.localPosition = new Vector3(where.x, where.y + time / duration, where.z - 0.1f);
 			// Reschedules itself each frame; DoAnim must be called once to start it.
 			Invoke("DoAnimation", Time.deltaTime);
 		}

@@ -1,31 +1,31 @@
 using UnityEngine;
 
 /// <summary>
-/// Sound registry kept across scenes; Musics values index clips in the order filled in Awake.
+/// Sound registry kept across scenes; Musics values index sources in the order filled in Awake.
 /// </summary>
 public class Sounds : MonoBehaviour 
 {
 	static GameObject thisObject;
 	public GameObject prefab;
-	static AudioSource[] clips = null;
+	static AudioSource[] sources = null;
 	public static SoundManager manager;
 
 	public static void Play(Musics num)
 	{
 		// Before the first Awake, play and stop do nothing.
-		if(clips == null)
+		if(sources == null)
 		{
 			return;
 		}
-		clips[(int)num].Play();
+		sources[(int)num].Play();
 	}
 	public static void Stop(Musics num)
 	{
-		if(clips == null)
+		if(sources == null)
 		{
 			return;
 		}
-		clips[(int)num].Stop();
+		sources[(int)num].Stop();
 	}
 	AudioSource GetSource(string name)
 	{
@@ -33,7 +33,7 @@ public class Sounds : MonoBehaviour
 	}
 	public static float GetTime(Musics num)
 	{
-		return clips[(int)num].clip.length;
+		return sources[(int)num].clip.length;
 	}
 	/// <summary>
 	/// Seconds left in the clip, or 0 when it is not playing.
@@ -41,9 +41,9 @@ public class Sounds : MonoBehaviour
 	public static float GetLastTime(Musics num)
 	{
 		float time = 0;
-		if(clips[(int)num].isPlaying)
+		if(sources[(int)num].isPlaying)
 		{
-			time = clips[(int)num].clip.length - clips[(int)num].time;
+			time = sources[(int)num].clip.length - sources[(int)num].time;
 		}
 		Debug.Log("Delta time: " + time);
 		return time;
@@ -57,17 +57,17 @@ public class Sounds : MonoBehaviour
 			thisObject = Instantiate(prefab) as GameObject;
 			DontDestroyOnLoad(thisObject);
 			manager = thisObject.GetComponent<SoundManager>();
-			clips = new AudioSource[10];
-			clips[0] = manager.musicSource = GetSource("fon music");
-			clips[1] = GetSource("accept");
-			clips[2] = GetSource("2 accept");
-			clips[3] = GetSource("fail");
-			clips[4] = GetSource("other");
-			clips[5] = GetSource("close");
-			clips[6] = GetSource("menu");
-			clips[7] = GetSource("bonus");
-			clips[8] = GetSource("win");
-			clips[9] = GetSource("lose");
+			sources = new AudioSource[10];
+			sources[0] = manager.musicSource = GetSource("fon music");
+			sources[1] = GetSource("accept");
+			sources[2] = GetSource("2 accept");
+			sources[3] = GetSource("fail");
+			sources[4] = GetSource("other");
+			sources[5] = GetSource("close");
+			sources[6] = GetSource("menu");
+			sources[7] = GetSource("bonus");
+			sources[8] = GetSource("win");
+			sources[9] = GetSource("lose");
 			manager.MusicStart();
 		}
 	}

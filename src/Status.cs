@@ -39,25 +39,25 @@ public class Status : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// The first k objects in obj become hideObjects and the rest resumeObjects; k must be between
-	/// 0 and obj.Length.
+	/// The first hideCount objects become hideObjects and the rest resumeObjects; hideCount must be
+	/// between 0 and objects.Length.
 	/// </summary>
-	public static void ShowMessage (GameObject message, string text, bool hide, int k, params GameObject[] obj)
+	public static void ShowMessage (GameObject message, string text, bool hide, int hideCount, params GameObject[] objects)
 	{
 		message.transform.FindChild("text").GetComponent<TextMesh>().text = text;
-		int n = obj.Length;
-		GameObject[] b = new GameObject[k];
-		for (int i = 0; i < k; i++) 
+		int n = objects.Length;
+		GameObject[] part = new GameObject[hideCount];
+		for (int i = 0; i < hideCount; i++) 
 		{
-			b[i] = obj[i];
+			part[i] = objects[i];
 		}
-		message.GetComponent<Status>().hideObjects = b;
-		b = new GameObject[n - k];
-		for (int i = 0; i < n - k; i++) 
+		message.GetComponent<Status>().hideObjects = part;
+		part = new GameObject[n - hideCount];
+		for (int i = 0; i < n - hideCount; i++) 
 		{
-			b[i] = obj[k + i];
+			part[i] = objects[hideCount + i];
 		}
-		message.GetComponent<Status>().resumeObjects = b; 
+		message.GetComponent<Status>().resumeObjects = part; 
 		message.GetComponent<Status>().resumeHideObject = hide;
 		// включаем сообщение
 		message.SetActive(true);

@@ -17,19 +17,19 @@ public class TopList : MonoBehaviour
 
     void Awake()
     {
-        int temp = PlayerPrefs.GetInt("Top1");
+        int score = PlayerPrefs.GetInt("Top1");
         statisticList = new int[10];
         namesList = new string[10];
         // Reads "Top1".."Top10" in order and stops at the first zero, so a gap ends the list;
         // count is how many were loaded, 0 to 10.
-        while (count < 10 && temp != 0)
+        while (count < 10 && score != 0)
         {
-            statisticList[count] = temp;
+            statisticList[count] = score;
             count++;
             // count was already incremented, so the name key matches the score key just stored,
             // e.g. score "Top3" pairs with "TopN3".
             namesList[count - 1] = PlayerPrefs.GetString("TopN" + (count));
-            temp = PlayerPrefs.GetInt("Top" + (count + 1));
+            score = PlayerPrefs.GetInt("Top" + (count + 1));
         }
         yBot = 4.4f;
         // Drag upper limit: with 5 records, (5-3)*3.5-1.9+4.4 = 9.5. With 3 or fewer it falls
@@ -46,21 +46,21 @@ public class TopList : MonoBehaviour
         shadowManager.Change(yBot);
         for (int i = 0; i < count; ++i)
         {
-            GameObject tmp = Instantiate(prefab) as GameObject;
-            tmp.transform.parent = this.transform;
-            tmp.transform.localPosition = new Vector3(0, -SIZE_RECORD * i, 0);
+            GameObject record = Instantiate(prefab) as GameObject;
+            record.transform.parent = this.transform;
+            record.transform.localPosition = new Vector3(0, -SIZE_RECORD * i, 0);
             // listOfNumbers needs at least count sprites, up to 10, or this indexes out of range.
-            tmp.transform.FindChild("number").GetComponent<SpriteRenderer>().sprite = listOfNumbers[i];
-            tmp.transform.FindChild("score").GetComponent<TextMesh>().text = statisticList[i].ToString();
-            tmp.transform.FindChild("name").GetComponent<TextMesh>().text = namesList[i];
+            record.transform.FindChild("number").GetComponent<SpriteRenderer>().sprite = listOfNumbers[i];
+            record.transform.FindChild("score").GetComponent<TextMesh>().text = statisticList[i].ToString();
+            record.transform.FindChild("name").GetComponent<TextMesh>().text = namesList[i];
         }
     }
 
     private const float lx = -6.356176f;
     private const float ly = -6.335218f;
     private const float rx = 6.402372f;
-    private const float ry = 6.402372f;//lx,ly,rx,ry
-    private bool flag = false;
+    private const float ry = 6.402372f;
+    private bool dragging = false;
     private float curY;
     private float curPos;
     private float yTop;
@@ -73,12 +73,12 @@ public class TopList : MonoBehaviour
             // A drag only starts when the press lands inside this world-space rectangle.
             if (mp.x > lx && mp.x < rx && mp.y > ly && mp.y < ry)
             {
-                flag = true;
+                dragging = true;
                 curY = mp.y;
                 curPos = transform.position.y;
             }
         }
-        if (flag)
+        if (dragging)
         {
             float move = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - curY;
             // New position is the start position plus the pointer's vertical travel since the
@@ -99,7 +99,7 @@ public class TopList : MonoBehaviour
         }
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            dragging = false;
         }
     }
 

@@ -10,7 +10,7 @@ public class ZoomManager : MonoBehaviour
 	const float MIN_SIZE = 0.8f;
 	public Mahjong mahjong;
 	private float start;
-	float delta;
+	float distance;
 	private float start_size;
 	private bool begin = true;
 	public float speed = 0.2f;
@@ -30,21 +30,21 @@ public class ZoomManager : MonoBehaviour
 				start_size = mahjong.transform.localScale.x;
 				begin = false;
 			} else {
-				delta = Size (Input.touches [0].position, Input.touches [1].position);
+				distance = Size (Input.touches [0].position, Input.touches [1].position);
 				// Example: start size 1, fingers 2 units further apart, speed 0.2, gives size 1.4.
-				float size = start_size + (delta - start) * speed;
+				float size = start_size + (distance - start) * speed;
 				// At a limit the baseline is reset to the current distance, so pinching back
 				// responds at once instead of after undoing the overshoot.
 				if(size > MAX_SIZE)
 				{
 					size = MAX_SIZE;
-					start = delta;
+					start = distance;
 					start_size = mahjong.transform.localScale.x;
 				}
 				if(size < MIN_SIZE)
 				{
 					size = MIN_SIZE;
-					start = delta;
+					start = distance;
 					start_size = mahjong.transform.localScale.x;
 				}
 				mahjong.Resize(size, false);
