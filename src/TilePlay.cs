@@ -147,14 +147,13 @@ public class TilePlay : MonoBehaviour
         if (Input.GetMouseButtonUp(0) && btn_downed && !DriftManager.dragging)
 		{
 			btn_downed = false;
-            #region MyCode
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out raycastHit, 100.0f))
             {
                 if (raycastHit.transform.gameObject == gameObject)
                 {
-                    Tile t = map[gameObject];
-                    if(Avalible(t))
+                    Tile tile = map[gameObject];
+                    if(Avalible(tile))
                     {
                         if(first!= null)
                         {
@@ -222,13 +221,13 @@ public class TilePlay : MonoBehaviour
                         else
                         {
                             Sounds.Play(Musics.Accept);
-                            first = t;
-                            sRenderer.sprite = Mahjong.icons_svet[ParseSprite(t.objectTile.GetComponent<SpriteRenderer>())];
+                            first = tile;
+                            sRenderer.sprite = Mahjong.icons_svet[ParseSprite(tile.objectTile.GetComponent<SpriteRenderer>())];
                         }
                     }
                     else
                     {
-                        if(!UnderTile(t))
+                        if(!UnderTile(tile))
                         {
                             Sounds.Play(Musics.Fail);
                             NotAvailibleShow();
@@ -237,7 +236,6 @@ public class TilePlay : MonoBehaviour
                     }
                 }
             }
-            #endregion
         }
     }
     static bool UnderTile(Tile tile)
@@ -246,12 +244,12 @@ public class TilePlay : MonoBehaviour
         {
             return false;
         }
-        Tile t = Mahjong.map[new IVector(tile.vector.x, tile.vector.y, tile.vector.z + 1)];
-        if(t == null || !t.objectTile.activeSelf)
+        Tile above = Mahjong.map[new IVector(tile.vector.x, tile.vector.y, tile.vector.z + 1)];
+        if(above == null || !above.objectTile.activeSelf)
         {
             return false;
         }
-        if(t.offsetX == tile.offsetX)
+        if(above.offsetX == tile.offsetX)
         {
             return true;
         }
